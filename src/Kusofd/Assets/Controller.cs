@@ -1,0 +1,259 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+
+public class Controller : MonoBehaviour {
+	public GameObject kusoPrefab;
+	public GameObject LifeP;
+	public GameObject LifeITI;
+	public float timeOut;
+	private float timeElapsed;
+	public Text[] MenuTxt;
+	public GameObject[] Obj;
+	public static int RefreshPending;
+    public static int miss;
+    public static int Score;
+	public static int HiScore;
+	public static int Combo;
+	public static int Life;
+	public static int LifeKesi;
+	public static int sibou;
+	public static int teisi;
+	public static int HatuH;
+
+	// Use this for initialization
+	void Start () {
+		sibou = 0;
+		Score = 0;
+		HiScore = PlayerPrefs.GetInt("HiScorePP", 0);
+		Combo = 0;
+        scup();
+		Life = 3;
+		LifeSet ();
+		MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
+
+		timeElapsed = 2.5f;
+		teisi = 1;
+
+
+
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Player.KusoM == 1 && HatuH == 1) {
+			HatuH = 0;
+			HiScore = PlayerPrefs.GetInt("HiScorePPH", 0);
+			MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
+		}
+		if (teisi == 0) {
+			timeElapsed += Time.deltaTime;
+
+			if (timeElapsed >= timeOut) {
+				timeElapsed = 0;
+				if (Life > 0) {
+					kusotouka ();
+				}
+
+
+			}
+
+		}
+		if (RefreshPending == 1) {
+			scup ();
+		}
+		if (LifeKesi == 1) {
+			Invoke ("LifeSet0",0f);
+			Invoke ("LifeSet", 0.02f);
+		}
+		if (miss == 1 && Combo > 0) {
+			misu ();
+
+
+
+		}
+
+	
+	}
+
+	private void kusotouka(){
+		int random = UnityEngine.Random.Range (1, 91);
+
+		float x = -1*(random/5);
+
+		transform.position = new Vector3 (x, 17, 0);
+
+
+
+		Invoke ("kusooti", 0.2f);
+
+
+	}
+
+	private void kusooti(){
+		GameObject kusooti = Instantiate(kusoPrefab, transform.position , Quaternion.identity)as GameObject;
+
+
+	}
+
+
+	private void scup(){
+		RefreshPending = 0;
+
+
+		if (Score > 80) {
+			Physics.gravity = new Vector3 (0, -1*(146+(Score-80)*0.1f), 0);
+
+		} else if (Score > 60 || Player.KusoM == 1) {
+			Physics.gravity = new Vector3 (0, -1*(140+(Score-60)*0.3f), 0);
+
+		} else if (Score > 30) {
+			Physics.gravity = new Vector3 (0, -1*(110+(Score-30)*1.0f), 0);
+
+		} else if (Score > 10) {
+			Physics.gravity = new Vector3 (0, -1*(50+(Score*2)), 0);
+
+		} else {
+			Physics.gravity = new Vector3 (0, -1*(30+(Score*4)), 0);
+		}
+
+		if (Score > 10) {
+			timeOut = 2.5f - (Score * 0.02f);
+		} else {
+			timeOut = 3 - (Score * 0.07f);
+		
+		}
+		if (timeOut < 0.6f) {
+
+			timeOut = 0.6f;
+		}
+
+		if (Player.KusoM == 1) {
+			Physics.gravity = new Vector3 (0, -1*(70+(Score*0.1f)), 0);
+			timeOut = 0.7f - (Score * 0.003f);
+		}
+
+		MenuTxt [0].text = "Score:" + Score.ToString ();
+		if (Score > 0) {
+			iTween.ShakePosition (Obj [0].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+
+		}
+		if (Score > HiScore) {
+			HiScore = Score;
+			MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
+
+			iTween.ShakePosition (Obj [1].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+		}
+		MenuTxt [2].text = "Combo:" + Combo.ToString ();
+		iTween.ShakePosition (Obj [2].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+
+	}
+
+    private void misu()
+    {
+
+		miss = 0;
+		Combo = 0;
+		MenuTxt [2].text = "Combo:" + Combo.ToString ();
+		iTween.ShakePosition (Obj [2].gameObject, iTween.Hash ("x", 0.5, "y", 0, "time", 0.5f));
+
+
+    }
+
+	private void LifeSet0(){
+		
+		LifeKesi = 0;
+
+	}
+
+	private void LifeSet(){
+
+		if (Life > 20) {
+			Life = 20;
+		
+		}
+
+		for (int i = 1; i <= Life; i++) {
+			GameObject life = Instantiate (LifeP, transform.position, Quaternion.identity)as GameObject;
+			life.transform.SetParent (LifeITI.transform, false);
+			life.transform.position = LifeITI.transform.position;
+
+			Vector3 pos = life.transform.position;
+			pos.x += ((float)(i*1.9)-20f);
+			pos.y += ((float)(i*0.21)-1.7f);
+			life.transform.position = pos;
+		} 
+
+		if (Life <= 0) {
+			Obj [3].SetActive (false);
+			Obj [10].SetActive (false);
+			Invoke ("GameEnd", 0.8f);
+		
+		}
+		
+
+
+
+
+
+	}
+
+	private void GameEnd(){
+		if (Player.KusoM == 1) {
+			if(Score > PlayerPrefs.GetInt("HiScorePPH", 0)){
+				Debug.Log (Score);
+				PlayerPrefs.SetInt("HiScorePPH", Score);
+
+				Obj [5].SetActive (true);
+			} else {
+				Obj [5].SetActive (false);
+			}
+
+		} else {
+			if(Score > PlayerPrefs.GetInt("HiScorePP", 0)){
+				Debug.Log (Score);
+				PlayerPrefs.SetInt("HiScorePP", Score);
+
+				Obj [5].SetActive (true);
+			} else {
+				Obj [5].SetActive (false);
+			}
+		}
+
+		Obj [6].SetActive (true);
+		Obj [7].SetActive (true);
+
+		iTween.ScaleTo (Obj [7].gameObject, iTween.Hash ("x", 1f, "y", 2f, "delay", 0.01f, "time", 0.3f));
+		iTween.RotateTo (Obj [7].gameObject, iTween.Hash ("z", 34, "delay", 0.1f, "time", 0.3f));
+
+		iTween.ShakePosition (Obj [6].gameObject, iTween.Hash ("x", 0.5, "y", 0.4, "time", 0.5f));
+
+		Invoke ("GameEnd2", 0.3f);
+		Invoke ("GameEnd3", 0.2f);
+	}
+
+	private void GameEnd3(){
+		SoundPlayer.toto [4] = 1;
+
+	}
+	private void GameEnd2(){
+		Obj [6].SetActive (false);
+		Obj [4].SetActive (true);
+
+		if (Player.KusoM == 1) {
+			Obj [11].SetActive (true);
+		}
+
+		MenuTxt [3].text = "Score:" + Score.ToString();
+
+		iTween.ShakePosition (Obj [8].gameObject, iTween.Hash ("x", 15, "y", 15, "delay", 0.01f, "time", 0.4f));
+
+		sibou = 1;
+
+
+
+
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class GoalTrigger : MonoBehaviour {
+	public GameObject Prefab;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	void OnTriggerEnter(Collider other) {
+
+		if (other.gameObject.CompareTag ("Player")) {
+
+
+		} else {
+			Destroy(other.gameObject);
+            GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity)as GameObject;
+
+
+			Vector3 pos = del.transform.position;
+			pos.y += 3;
+			del.transform.position = pos;
+				
+ 
+		SoundPlayer.toto [1] = 1;
+			Controller.Score += 1;
+			Controller.Combo += 1;
+			Controller.RefreshPending = 1;
+
+
+		}
+	}
+}

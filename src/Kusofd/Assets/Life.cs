@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Life : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Controller.LifeKesi == 1) {
+			Destroy (this.gameObject);
+		}
+	}
+}

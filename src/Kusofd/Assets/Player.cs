@@ -1,0 +1,159 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+
+
+public class Player : MonoBehaviour
+{
+	public GameObject[] Obj;
+	public static int KusoM;
+	private const float Gravity = 0;
+	public float gravityScale;
+	private int osi;
+
+    public float speed = 10f;
+
+    void Start()
+    {
+
+		transform.Rotate(new Vector3(0,0,-10));
+		osi = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+
+		if(Input.GetKey("z") & (Controller.teisi == 1)){
+			KusoM = 0;
+			SoundPlayer.toto [0] = 1;
+			Controller.RefreshPending = 1;
+			Controller.teisi = 0;
+			Obj [0].SetActive (false);
+
+
+
+			
+		}
+		else if(Input.GetKey("k")& (Controller.teisi == 1)){
+
+			KusoM = 1;
+			Controller.Life = 6;
+			Controller.LifeKesi = 1;
+			Controller.RefreshPending = 1;
+			SoundPlayer.toto [4] = 1;
+			Controller.teisi = 0;
+			Controller.HatuH = 1;
+
+			Obj [0].SetActive (false);
+			Obj [2].SetActive (false);
+			Obj [1].SetActive (true);
+			Obj [3].SetActive (true);
+			Obj [4].SetActive (true);
+
+		} else {
+			
+			iTween.ShakePosition (Obj [0].gameObject, iTween.Hash ("x", 0.05, "y", 0.05, "delay", 0.01f, "time", 100.1f));
+		}
+		if (Controller.Life > 0 && Controller.sibou < 1 && Controller.teisi == 0) {
+			if (Input.GetKey ("left")) {
+				Vector3 pos = this.transform.position;
+
+				if (pos.x > -22) {
+					transform.position += new Vector3 (-40 * Time.deltaTime, 0, 0);
+				}
+
+			}
+			if (Input.GetKey ("right")) {
+
+				if (transform.position.x < 22) {
+					transform.position += new Vector3 (40 * Time.deltaTime, 0, 0);
+				}
+			}
+			if (Input.GetKey ("x")) {
+
+				transform.Rotate (new Vector3 (0, 0, -60 * Time.deltaTime));
+
+			}
+			if (Input.GetKey ("z")) {
+
+				transform.Rotate (new Vector3 (0, 0, 60 * Time.deltaTime));
+
+			}
+			if (Input.GetKey ("escape")) {
+				SoundPlayer.toto [0] = 1;
+			
+				Controller.sibou = 10;
+				Invoke ("risuta", 0.2f);
+
+				
+		
+			}
+
+		}
+
+
+		if (Controller.sibou == 1) {
+
+			if (Input.GetKey ("escape")||Input.GetKey("z") || Input.GetKey ("k")) {
+				SoundPlayer.toto [0] = 1;
+
+				Controller.sibou = 10;
+				Invoke ("risuta", 0.2f);
+
+
+
+			}
+			if (Input.GetKey ("enter") || Input.GetKey ("return")) {
+				
+				if(osi == 0){
+					osi = 1;
+				SoundPlayer.toto [0] = 1;
+				Invoke ("tui", 0.2f);
+					Invoke ("osikesi", 1f);
+
+				}
+			}
+			if (Input.GetKey ("delete")) {
+				
+				PlayerPrefs.SetInt("HiScorePP", 0);
+				PlayerPrefs.SetInt("HiScorePPH", 0);
+
+			}
+		
+		}
+
+
+			
+
+
+
+
+
+
+
+
+
+    }
+	private void risuta(){
+		SceneManager.LoadScene(0);
+	}
+	private void tui(){
+		if (KusoM==1) {
+			Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("激ムズ！スタイリッシュクソゲー『KUSO BOUNDS』(GekiKusoMado) Score[ " + Controller.Score + " ] http://game-site.example/ #KUSO_BOUNDS"));
+
+		}
+		else{
+			
+		Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("激ムズ！スタイリッシュクソゲー『KUSO BOUNDS』 Score[ " + Controller.Score + " ] http://game-site.example/ #KUSO_BOUNDS"));
+		}
+	}
+
+	private void osikesi(){
+		osi = 0;
+	}
+
+
+}
