@@ -68,7 +68,7 @@ public class Controller : MonoBehaviour {
 			Invoke ("LifeSet0",0f);
 			Invoke ("LifeSet", 0.02f);
 		}
-		if (miss == 1 && Combo > 0) {
+		if (miss == 1) {
 			misu ();
 
 
