@@ -38,13 +38,13 @@ namespace UnityEngine {
 		public string name;
 
 		// A shallow copy of the prefab's components, placed at position, taking part in the loop.
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			var from = (GameObject) original;
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
+			var from = original as GameObject;
 			var copy = new GameObject (from.name) { tag = from.tag };
 			copy.components.Clear ();
 			foreach (var c in from.components) copy.Add ((Component) c.Copy ());
 			copy.transform.position = position;
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy (Object obj) => Engine.scene.Remove (obj as GameObject);
@@ -63,7 +63,6 @@ namespace UnityEngine {
 			Engine.scene.Add (this);
 		}
 
-		public GameObject gameObject => this;
 		public Transform transform => GetComponent<Transform> ();
 		public bool CompareTag (string t) => tag == t;
 		public void SetActive (bool value) => activeSelf = value;

@@ -93,7 +93,7 @@ public class Controller : MonoBehaviour {
 	}
 
 	private void kusooti(){
-		GameObject kusooti = Instantiate(kusoPrefab, transform.position , Quaternion.identity)as GameObject;
+		Instantiate(kusoPrefab, transform.position , Quaternion.identity);
 
 
 	}
@@ -137,17 +137,17 @@ public class Controller : MonoBehaviour {
 
 		MenuTxt [0].text = "Score:" + Score.ToString ();
 		if (Score > 0) {
-			iTween.ShakePosition (Obj [0].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+			iTween.ShakePosition (Obj [0], iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
 
 		}
 		if (Score > HiScore) {
 			HiScore = Score;
 			MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
 
-			iTween.ShakePosition (Obj [1].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+			iTween.ShakePosition (Obj [1], iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
 		}
 		MenuTxt [2].text = "Combo:" + Combo.ToString ();
-		iTween.ShakePosition (Obj [2].gameObject, iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
+		iTween.ShakePosition (Obj [2], iTween.Hash ("x", 0, "y", 0.5, "time", 0.5f));
 
 	}
 
@@ -157,7 +157,7 @@ public class Controller : MonoBehaviour {
 		miss = 0;
 		Combo = 0;
 		MenuTxt [2].text = "Combo:" + Combo.ToString ();
-		iTween.ShakePosition (Obj [2].gameObject, iTween.Hash ("x", 0.5, "y", 0, "time", 0.5f));
+		iTween.ShakePosition (Obj [2], iTween.Hash ("x", 0.5, "y", 0, "time", 0.5f));
 
 
     }
@@ -176,7 +176,7 @@ public class Controller : MonoBehaviour {
 		}
 
 		for (int i = 1; i <= Life; i++) {
-			GameObject life = Instantiate (LifeP, transform.position, Quaternion.identity)as GameObject;
+			GameObject life = Instantiate (LifeP, transform.position, Quaternion.identity);
 			life.transform.SetParent (LifeITI.transform, false);
 			life.transform.position = LifeITI.transform.position;
 
@@ -225,10 +225,10 @@ public class Controller : MonoBehaviour {
 		Obj [6].SetActive (true);
 		Obj [7].SetActive (true);
 
-		iTween.ScaleTo (Obj [7].gameObject, iTween.Hash ("x", 1f, "y", 2f, "delay", 0.01f, "time", 0.3f));
-		iTween.RotateTo (Obj [7].gameObject, iTween.Hash ("z", 34, "delay", 0.1f, "time", 0.3f));
+		iTween.ScaleTo (Obj [7], iTween.Hash ("x", 1f, "y", 2f, "delay", 0.01f, "time", 0.3f));
+		iTween.RotateTo (Obj [7], iTween.Hash ("z", 34, "delay", 0.1f, "time", 0.3f));
 
-		iTween.ShakePosition (Obj [6].gameObject, iTween.Hash ("x", 0.5, "y", 0.4, "time", 0.5f));
+		iTween.ShakePosition (Obj [6], iTween.Hash ("x", 0.5, "y", 0.4, "time", 0.5f));
 
 		Invoke ("GameEnd2", 0.3f);
 		Invoke ("GameEnd3", 0.2f);
@@ -248,7 +248,7 @@ public class Controller : MonoBehaviour {
 
 		MenuTxt [3].text = "Score:" + Score.ToString();
 
-		iTween.ShakePosition (Obj [8].gameObject, iTween.Hash ("x", 15, "y", 15, "delay", 0.01f, "time", 0.4f));
+		iTween.ShakePosition (Obj [8], iTween.Hash ("x", 15, "y", 15, "delay", 0.01f, "time", 0.4f));
 
 		sibou = 1;
 

@@ -19,7 +19,7 @@ public class GoalTrigger : MonoBehaviour {
 
 		} else {
 			Destroy(other.gameObject);
-            GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity)as GameObject;
+            GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity);
 
 
 			Vector3 pos = del.transform.position;

@@ -55,13 +55,11 @@ public class Player : MonoBehaviour
 
 		} else {
 			
-			iTween.ShakePosition (Obj [0].gameObject, iTween.Hash ("x", 0.05, "y", 0.05, "delay", 0.01f, "time", 100.1f));
+			iTween.ShakePosition (Obj [0], iTween.Hash ("x", 0.05, "y", 0.05, "delay", 0.01f, "time", 100.1f));
 		}
 		if (Controller.Life > 0 && Controller.sibou < 1 && Controller.teisi == 0) {
 			if (Input.GetKey ("left")) {
-				Vector3 pos = this.transform.position;
-
-				if (pos.x > -22) {
+				if (transform.position.x > -22) {
 					transform.position += new Vector3 (-40 * Time.deltaTime, 0, 0);
 				}
 

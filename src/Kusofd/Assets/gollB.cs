@@ -18,7 +18,7 @@ public class gollB : MonoBehaviour {
 
 		} else {
 			Destroy(other.gameObject);
-			GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity)as GameObject;
+			GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity);
 
 			Vector3 pos = del.transform.position;
 			pos.y += 3;
