@@ -11,8 +11,8 @@ public class GameTests {
 		// a fresh start: hi scores of its own, statics as at launch
 		PlayerPrefs.file = Path.GetTempFileName ();
 		Console.SetOut (output);
-		Controller.miss = Controller.LifeKesi = Controller.HatuH = Player.KusoM = 0;
-		SoundPlayer.toto = new int [10];
+		Controller.miss = Controller.LifeChanged = Controller.HardStarted = Player.HardMode = 0;
+		SoundPlayer.Requests = new int [10];
 		Program.Load ();
 	}
 
@@ -37,7 +37,7 @@ public class GameTests {
 		PlayerPrefs.SetInt ("HiScorePP", 7);
 		Assert.Contains ("HiScore:7", Program.Run ("z"));
 		Assert.False (Program.player.Obj [0].activeSelf);
-		Assert.Equal (0, Controller.teisi);
+		Assert.Equal (0, Controller.Stopped);
 	}
 
 	[Fact]
@@ -148,10 +148,10 @@ public class GameTests {
 	[Fact]
 	public void SoundFlagPlaysItsClipOnce () {
 		Program.Run ("");
-		SoundPlayer.toto [3] = 1;
+		SoundPlayer.Requests [3] = 1;
 		Program.Run ("2");
 		Assert.Equal ("sound: miss" + Environment.NewLine, output.ToString ());
-		Assert.Equal (0, SoundPlayer.toto [3]);
+		Assert.Equal (0, SoundPlayer.Requests [3]);
 	}
 
 	[Fact]
@@ -161,7 +161,7 @@ public class GameTests {
 			(5, 0, -50, 2.65f), (20, 0, -90, 2.1f), (40, 0, -120, 1.7f), (70, 0, -143, 1.1f), (90, 0, -147, 0.7f), (100, 0, -148, 0.6f), (100, 1, -80, 0.4f)
 		};
 		foreach (var band in bands) {
-			Player.KusoM = band.hard;
+			Player.HardMode = band.hard;
 			Controller.Score = band.score;
 			Controller.RefreshPending = 1;
 			Program.Run ("");

@@ -17,14 +17,14 @@ public class Controller : MonoBehaviour {
 	public static int HiScore;
 	public static int Combo;
 	public static int Life;
-	public static int LifeKesi;
-	public static int sibou;
-	public static int teisi;
-	public static int HatuH;
+	public static int LifeChanged;
+	public static int GameOver;
+	public static int Stopped;
+	public static int HardStarted;
 
 	// Use this for initialization
 	void Start () {
-		sibou = 0;
+		GameOver = 0;
 		Score = 0;
 		HiScore = PlayerPrefs.GetInt("HiScorePP", 0);
 		Combo = 0;
@@ -34,7 +34,7 @@ public class Controller : MonoBehaviour {
 		MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
 
 		timeElapsed = 2.5f;
-		teisi = 1;
+		Stopped = 1;
 
 
 
@@ -43,12 +43,12 @@ public class Controller : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Player.KusoM == 1 && HatuH == 1) {
-			HatuH = 0;
+		if (Player.HardMode == 1 && HardStarted == 1) {
+			HardStarted = 0;
 			HiScore = PlayerPrefs.GetInt("HiScorePPH", 0);
 			MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
 		}
-		if (teisi == 0) {
+		if (Stopped == 0) {
 			timeElapsed += Time.deltaTime;
 
 			if (timeElapsed >= timeOut) {
@@ -64,7 +64,7 @@ public class Controller : MonoBehaviour {
 		if (RefreshPending == 1) {
 			scup ();
 		}
-		if (LifeKesi == 1) {
+		if (LifeChanged == 1) {
 			Invoke ("LifeSet0",0f);
 			Invoke ("LifeSet", 0.02f);
 		}
@@ -106,7 +106,7 @@ public class Controller : MonoBehaviour {
 		if (Score > 80) {
 			Physics.gravity = new Vector3 (0, -1*(146+(Score-80)*0.1f), 0);
 
-		} else if (Score > 60 || Player.KusoM == 1) {
+		} else if (Score > 60 || Player.HardMode == 1) {
 			Physics.gravity = new Vector3 (0, -1*(140+(Score-60)*0.3f), 0);
 
 		} else if (Score > 30) {
@@ -130,7 +130,7 @@ public class Controller : MonoBehaviour {
 			timeOut = 0.6f;
 		}
 
-		if (Player.KusoM == 1) {
+		if (Player.HardMode == 1) {
 			Physics.gravity = new Vector3 (0, -1*(70+(Score*0.1f)), 0);
 			timeOut = 0.7f - (Score * 0.003f);
 		}
@@ -164,7 +164,7 @@ public class Controller : MonoBehaviour {
 
 	private void LifeSet0(){
 		
-		LifeKesi = 0;
+		LifeChanged = 0;
 
 	}
 
@@ -201,7 +201,7 @@ public class Controller : MonoBehaviour {
 	}
 
 	private void GameEnd(){
-		if (Player.KusoM == 1) {
+		if (Player.HardMode == 1) {
 			if(Score > PlayerPrefs.GetInt("HiScorePPH", 0)){
 				Debug.Log (Score);
 				PlayerPrefs.SetInt("HiScorePPH", Score);
@@ -235,14 +235,14 @@ public class Controller : MonoBehaviour {
 	}
 
 	private void GameEnd3(){
-		SoundPlayer.toto [4] = 1;
+		SoundPlayer.Requests [4] = 1;
 
 	}
 	private void GameEnd2(){
 		Obj [6].SetActive (false);
 		Obj [4].SetActive (true);
 
-		if (Player.KusoM == 1) {
+		if (Player.HardMode == 1) {
 			Obj [11].SetActive (true);
 		}
 
@@ -250,7 +250,7 @@ public class Controller : MonoBehaviour {
 
 		iTween.ShakePosition (Obj [8], iTween.Hash ("x", 15, "y", 15, "delay", 0.01f, "time", 0.4f));
 
-		sibou = 1;
+		GameOver = 1;
 
 
 

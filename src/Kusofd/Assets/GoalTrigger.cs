@@ -27,7 +27,7 @@ public class GoalTrigger : MonoBehaviour {
 			del.transform.position = pos;
 				
  
-		SoundPlayer.toto [1] = 1;
+		SoundPlayer.Requests [1] = 1;
 			Controller.Score += 1;
 			Controller.Combo += 1;
 			Controller.RefreshPending = 1;

@@ -9,10 +9,10 @@ public class Kuso : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(GetComponent<Renderer>().isVisible == false){
-			SoundPlayer.toto [3] = 1;
+			SoundPlayer.Requests [3] = 1;
             Controller.miss = 1;
             Controller.Life -= 1;
-			Controller.LifeKesi = 1;
+			Controller.LifeChanged = 1;
 			Destroy (this.gameObject);
             }
 		if (Controller.Life <= 0) {
@@ -21,7 +21,7 @@ public class Kuso : MonoBehaviour {
 	}
 	void OnCollisionEnter (Collision col)
 	{
-		SoundPlayer.toto [0] = 1;
+		SoundPlayer.Requests [0] = 1;
 
 	}
 }

@@ -9,7 +9,7 @@ public class Life : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Controller.LifeKesi == 1) {
+		if (Controller.LifeChanged == 1) {
 			Destroy (this.gameObject);
 		}
 	}

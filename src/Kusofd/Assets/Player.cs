@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class Player : MonoBehaviour
 {
 	public GameObject[] Obj;
-	public static int KusoM;
+	public static int HardMode;
 	private const float Gravity = 0;
 	public float gravityScale;
 	private int osi;
@@ -26,26 +26,26 @@ public class Player : MonoBehaviour
     {
 
 
-		if(Input.GetKey("z") & (Controller.teisi == 1)){
-			KusoM = 0;
-			SoundPlayer.toto [0] = 1;
+		if(Input.GetKey("z") & (Controller.Stopped == 1)){
+			HardMode = 0;
+			SoundPlayer.Requests [0] = 1;
 			Controller.RefreshPending = 1;
-			Controller.teisi = 0;
+			Controller.Stopped = 0;
 			Obj [0].SetActive (false);
 
 
 
 			
 		}
-		else if(Input.GetKey("k")& (Controller.teisi == 1)){
+		else if(Input.GetKey("k")& (Controller.Stopped == 1)){
 
-			KusoM = 1;
+			HardMode = 1;
 			Controller.Life = 6;
-			Controller.LifeKesi = 1;
+			Controller.LifeChanged = 1;
 			Controller.RefreshPending = 1;
-			SoundPlayer.toto [4] = 1;
-			Controller.teisi = 0;
-			Controller.HatuH = 1;
+			SoundPlayer.Requests [4] = 1;
+			Controller.Stopped = 0;
+			Controller.HardStarted = 1;
 
 			Obj [0].SetActive (false);
 			Obj [2].SetActive (false);
@@ -57,7 +57,7 @@ public class Player : MonoBehaviour
 			
 			iTween.ShakePosition (Obj [0], iTween.Hash ("x", 0.05, "y", 0.05, "delay", 0.01f, "time", 100.1f));
 		}
-		if (Controller.Life > 0 && Controller.sibou < 1 && Controller.teisi == 0) {
+		if (Controller.Life > 0 && Controller.GameOver < 1 && Controller.Stopped == 0) {
 			if (Input.GetKey ("left")) {
 				if (transform.position.x > -22) {
 					transform.position += new Vector3 (-40 * Time.deltaTime, 0, 0);
@@ -81,9 +81,9 @@ public class Player : MonoBehaviour
 
 			}
 			if (Input.GetKey ("escape")) {
-				SoundPlayer.toto [0] = 1;
+				SoundPlayer.Requests [0] = 1;
 			
-				Controller.sibou = 10;
+				Controller.GameOver = 10;
 				Invoke ("risuta", 0.2f);
 
 				
@@ -93,12 +93,12 @@ public class Player : MonoBehaviour
 		}
 
 
-		if (Controller.sibou == 1) {
+		if (Controller.GameOver == 1) {
 
 			if (Input.GetKey ("escape")||Input.GetKey("z") || Input.GetKey ("k")) {
-				SoundPlayer.toto [0] = 1;
+				SoundPlayer.Requests [0] = 1;
 
-				Controller.sibou = 10;
+				Controller.GameOver = 10;
 				Invoke ("risuta", 0.2f);
 
 
@@ -108,7 +108,7 @@ public class Player : MonoBehaviour
 				
 				if(osi == 0){
 					osi = 1;
-				SoundPlayer.toto [0] = 1;
+				SoundPlayer.Requests [0] = 1;
 				Invoke ("tui", 0.2f);
 					Invoke ("osikesi", 1f);
 
@@ -139,7 +139,7 @@ public class Player : MonoBehaviour
 		SceneManager.LoadScene(0);
 	}
 	private void tui(){
-		if (KusoM==1) {
+		if (HardMode==1) {
 			Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("激ムズ！スタイリッシュクソゲー『KUSO BOUNDS』(GekiKusoMado) Score[ " + Controller.Score + " ] http://game-site.example/ #KUSO_BOUNDS"));
 
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class SoundPlayer : MonoBehaviour {
 	public List<AudioClip> audioClip = new List<AudioClip>();  
-	public static int[]toto = new int[10];
+	public static int[]Requests = new int[10];
     AudioSource audioSource;    
 
 
@@ -15,10 +15,10 @@ public class SoundPlayer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		for (int z = 0; z <= 9; z++) {
-			if (toto [z] == 1) {
-				audioSource.PlayOneShot (audioClip [z]);
-				toto [z] = 0;
+		for (int i = 0; i < Requests.Length; i++) {
+			if (Requests [i] == 1) {
+				audioSource.PlayOneShot (audioClip [i]);
+				Requests [i] = 0;
 			}
 
 		}

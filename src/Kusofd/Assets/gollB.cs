@@ -24,7 +24,7 @@ public class gollB : MonoBehaviour {
 			pos.y += 3;
 			del.transform.position = pos;
 
-			SoundPlayer.toto [2] = 1;
+			SoundPlayer.Requests [2] = 1;
 
 
 			Controller.Score += 1;
@@ -32,7 +32,7 @@ public class gollB : MonoBehaviour {
 			Controller.RefreshPending = 1;
 			if(Controller.Life < 20){
 				Controller.Life += 1;
-				Controller.LifeKesi = 1;
+				Controller.LifeChanged = 1;
 			}
 		}
 	}
