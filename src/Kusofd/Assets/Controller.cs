@@ -28,7 +28,7 @@ public class Controller : MonoBehaviour {
 		Score = 0;
 		HiScore = PlayerPrefs.GetInt("HiScorePP", 0);
 		Combo = 0;
-        scup();
+        Refresh();
 		Life = 3;
 		LifeSet ();
 		MenuTxt [1].text = "HiScore:" + HiScore.ToString ();
@@ -54,7 +54,7 @@ public class Controller : MonoBehaviour {
 			if (timeElapsed >= timeOut) {
 				timeElapsed = 0;
 				if (Life > 0) {
-					kusotouka ();
+					DropKuso ();
 				}
 
 
@@ -62,14 +62,14 @@ public class Controller : MonoBehaviour {
 
 		}
 		if (RefreshPending == 1) {
-			scup ();
+			Refresh ();
 		}
 		if (LifeChanged == 1) {
-			Invoke ("LifeSet0",0f);
+			Invoke ("ClearLifeChanged",0f);
 			Invoke ("LifeSet", 0.02f);
 		}
 		if (miss == 1) {
-			misu ();
+			ResetCombo ();
 
 
 
@@ -78,7 +78,7 @@ public class Controller : MonoBehaviour {
 	
 	}
 
-	private void kusotouka(){
+	private void DropKuso(){
 		int random = UnityEngine.Random.Range (1, 91);
 
 		float x = -1*(random/5);
@@ -87,19 +87,19 @@ public class Controller : MonoBehaviour {
 
 
 
-		Invoke ("kusooti", 0.2f);
+		Invoke ("SpawnKuso", 0.2f);
 
 
 	}
 
-	private void kusooti(){
+	private void SpawnKuso(){
 		Instantiate(kusoPrefab, transform.position , Quaternion.identity);
 
 
 	}
 
 
-	private void scup(){
+	private void Refresh(){
 		RefreshPending = 0;
 
 
@@ -151,7 +151,7 @@ public class Controller : MonoBehaviour {
 
 	}
 
-    private void misu()
+    private void ResetCombo()
     {
 
 		miss = 0;
@@ -162,7 +162,7 @@ public class Controller : MonoBehaviour {
 
     }
 
-	private void LifeSet0(){
+	private void ClearLifeChanged(){
 		
 		LifeChanged = 0;
 
@@ -230,15 +230,15 @@ public class Controller : MonoBehaviour {
 
 		iTween.ShakePosition (Obj [6], iTween.Hash ("x", 0.5, "y", 0.4, "time", 0.5f));
 
-		Invoke ("GameEnd2", 0.3f);
-		Invoke ("GameEnd3", 0.2f);
+		Invoke ("ShowResult", 0.3f);
+		Invoke ("GameEndSound", 0.2f);
 	}
 
-	private void GameEnd3(){
+	private void GameEndSound(){
 		SoundPlayer.Requests [4] = 1;
 
 	}
-	private void GameEnd2(){
+	private void ShowResult(){
 		Obj [6].SetActive (false);
 		Obj [4].SetActive (true);
 

@@ -19,12 +19,12 @@ public class GoalTrigger : MonoBehaviour {
 
 		} else {
 			Destroy(other.gameObject);
-            GameObject del = Instantiate(Prefab, transform.position , Quaternion.identity);
+            GameObject effect = Instantiate(Prefab, transform.position , Quaternion.identity);
 
 
-			Vector3 pos = del.transform.position;
+			Vector3 pos = effect.transform.position;
 			pos.y += 3;
-			del.transform.position = pos;
+			effect.transform.position = pos;
 				
  
 		SoundPlayer.Requests [1] = 1;

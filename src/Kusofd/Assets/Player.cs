@@ -10,7 +10,7 @@ public class Player : MonoBehaviour
 	public static int HardMode;
 	private const float Gravity = 0;
 	public float gravityScale;
-	private int osi;
+	private int sharing;
 
     public float speed = 10f;
 
@@ -18,7 +18,7 @@ public class Player : MonoBehaviour
     {
 
 		transform.Rotate(new Vector3(0,0,-10));
-		osi = 0;
+		sharing = 0;
     }
 
     // Update is called once per frame
@@ -84,7 +84,7 @@ public class Player : MonoBehaviour
 				SoundPlayer.Requests [0] = 1;
 			
 				Controller.GameOver = 10;
-				Invoke ("risuta", 0.2f);
+				Invoke ("Restart", 0.2f);
 
 				
 		
@@ -99,18 +99,18 @@ public class Player : MonoBehaviour
 				SoundPlayer.Requests [0] = 1;
 
 				Controller.GameOver = 10;
-				Invoke ("risuta", 0.2f);
+				Invoke ("Restart", 0.2f);
 
 
 
 			}
 			if (Input.GetKey ("enter") || Input.GetKey ("return")) {
 				
-				if(osi == 0){
-					osi = 1;
+				if(sharing == 0){
+					sharing = 1;
 				SoundPlayer.Requests [0] = 1;
-				Invoke ("tui", 0.2f);
-					Invoke ("osikesi", 1f);
+				Invoke ("Tweet", 0.2f);
+					Invoke ("EndSharing", 1f);
 
 				}
 			}
@@ -135,10 +135,10 @@ public class Player : MonoBehaviour
 
 
     }
-	private void risuta(){
+	private void Restart(){
 		SceneManager.LoadScene(0);
 	}
-	private void tui(){
+	private void Tweet(){
 		if (HardMode==1) {
 			Application.OpenURL("http://twitter.com/intent/tweet?text=" + WWW.EscapeURL("激ムズ！スタイリッシュクソゲー『KUSO BOUNDS』(GekiKusoMado) Score[ " + Controller.Score + " ] http://game-site.example/ #KUSO_BOUNDS"));
 
@@ -149,8 +149,8 @@ public class Player : MonoBehaviour
 		}
 	}
 
-	private void osikesi(){
-		osi = 0;
+	private void EndSharing(){
+		sharing = 0;
 	}
 
 
