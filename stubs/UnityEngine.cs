@@ -88,10 +88,9 @@ namespace UnityEngine {
 	}
 
 	public class Transform : Component {
-		public Vector3 position, eulerAngles, localScale = new Vector3 (1, 1, 1);
-		public Transform parent;
+		public Vector3 position, eulerAngles;
 		public void Rotate (Vector3 angles) => eulerAngles += angles;
-		public void SetParent (Transform p, bool worldPositionStays) => parent = p;
+		public void SetParent (Transform p, bool worldPositionStays) { }
 	}
 
 	public class MonoBehaviour : Component {
